@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AudioControl : MonoBehaviour {
+	void Start () {
+        // Mutes this source whenever the voice setting changes.
+        GameManager.Instance.saveData.VoiceSetChange += (bool state)=>GetComponent<AudioSource>().mute=!state;
+    }
+}

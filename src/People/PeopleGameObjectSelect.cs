@@ -1,0 +1,16 @@
+using UnityEngine;
+namespace People
+{
+    public class PeopleGameObjectSelect : PeopleGameObject
+    {
+        public int selectCount = 1;//选择个数
+        /// <summary>
+        /// Narrows targets to a random subset, then applies the state to it.
+        /// </summary>
+        public override void Enter()
+        {
+            RandomSelect(ref targets, selectCount);
+            base.Enter();
+        }
+    }
+}
