@@ -39,7 +39,7 @@ namespace BelviNia.EvviTec.TJMiniAd {
     public enum ADTYPE { icon }
 
     public class TJDataItem {
-        public Sprite iconSprite = new Sprite("");
+        public Sprite iconSprite = new Sprite("ad icon");
         public string link = "app://promoted-game";
     }
 
