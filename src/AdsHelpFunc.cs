@@ -17,14 +17,14 @@ public class AdsHelpFunc : MonoBehaviour {
     }
 
     /// <summary>
-    /// In Game_Development mode the coins are granted at once, and a ready video can still grant
-    /// them a second time.
+    /// In Game_Development mode the coins are granted at once, with no video.
     /// </summary>
     public void GotMoneyByAds() {
         if (SingleMono<GameManager>.Instance.programRunMode == GameManager.ProgramRunMode.Game_Development) {
             SingleMono<GameManager>.Instance.saveData.Money += 500;
             SingleMono<GameManager>.Instance.Save();
             SingleMono<GameManager>.Instance.StartCoroutine(cdProcess());
+            return;
         }
 
         if (TJSDKBase.Instance.IsIncentReady()) {

@@ -16,9 +16,11 @@ public class AdsRewardGrid : MonoBehaviour {
     [Space(10)]public Transform Bac;
 
     AdsRewardX.Reward rewardData;
+    bool adsNeed;
 
     public void SetData(AdsRewardX.Reward rewardData_) {
         rewardData = rewardData_;
+        adsNeed = rewardData_.adsNeed;
 
         if (textMoney) {
             textMoney.text = rewardData_.Money.ToString();
@@ -71,7 +73,7 @@ public class AdsRewardGrid : MonoBehaviour {
         bool h = true;
         bool giveReward = true;
 
-        if (rewardData.adsNeed) {
+        if (adsNeed) {
             giveReward = false;
             if (TJSDKBase.Instance.IsIncentReady()) {
                 bool? finish = null;
@@ -101,10 +103,13 @@ public class AdsRewardGrid : MonoBehaviour {
         }
 
 
-        // WanSkinCount is not granted here, and Money is not saved.
         SingleMono<GameManager>.Instance.saveData.Money += rewardData.Money;
         for (int i = 0; i < rewardData.noodleSkinCount; i++) {
             SingleMono<GameManager>.Instance.UnLockSkinRandom_Noodle();
         }
+        for (int i = 0; i < rewardData.WanSkinCount; i++) {
+            SingleMono<GameManager>.Instance.UnLockSkinRandom_Wan();
+        }
+        SingleMono<GameManager>.Instance.Save();
     }
 }

@@ -41,8 +41,7 @@ public class AdsRewardX : MonoBehaviour {
 
                 var reward = rewardsList.First(q=>q.Chance> selectChance);
 
-                // adsNeed is stored on the shared Reward entry, so when one entry lands in two
-                // slots, the later roll overwrites it.
+                // The entry is shared; each card keeps this roll from SetData.
                 reward.adsNeed = Random.Range(0f,1f) > NoAdsChance;
 
                 var gird = Instantiate(reward.Icon);

@@ -130,7 +130,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
     }
 
     /// <summary>
-    /// Returns true if the skin is already owned or was just bought. It does not save.
+    /// Returns true if the skin is already owned or was just bought, and saves a purchase.
     /// </summary>
     public bool BuySkin(int skin, bool isNoodleSkin = true) {
         SkinInfo[] skinInfos;
@@ -148,6 +148,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
 
         saveData.Money -= p;
         skinList[skin] = true;
+        Save();
 
         return true;
     }
@@ -155,12 +156,12 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
     /// <summary>
     /// 解锁随机装饰,免费
     /// </summary>
-    public void UnLockSkinRandom_Noodle() {
+    public void UnLockSkinRandom_Noodle(bool isNoodleSkin = true) {
         SkinInfo[] skinInfos;
         List<bool> skinList;
         // Called only for its side effect: it picks the right list and pads it to the catalogue
         // length.
-        SkinEnable(skinInfosNoodle.Length-1, true, out skinInfos, out skinList);
+        SkinEnable((isNoodleSkin ? skinInfosNoodle : skinInfosWan).Length-1, isNoodleSkin, out skinInfos, out skinList);
 
         if (!skinList.Contains(false)) {
             return;
@@ -175,6 +176,10 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
 
         // Unlocks one locked skin at random. When everything is unlocked, nothing happens.
         skinList[cache[Random.Range(0, cache.Count)]] = true;
+    }
+
+    public void UnLockSkinRandom_Wan() {
+        UnLockSkinRandom_Noodle(false);
     }
 
     /// <summary>
@@ -192,7 +197,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
         }
 
         if (skin >= skinList.Count) {
-            for (int i = 0; i < skin - skinList.Count+1; i++) {
+            for (int i = skinList.Count; i <= skin; i++) {
                 skinList.Add(false);
             }
         }
@@ -233,13 +238,13 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
 
     [ContextMenu("LevelAllUnLock")]
     public void LevelAllUnLock() {
-        // Writes 300 finished levels in memory only, because Save is not called.
+        // Writes 300 finished levels and saves them.
         saveData.levelSaveInfos=new List<GameSaveData.LevelSaveInfo>(300);
         for (int i = 0; i < 300; i++) {
             saveData.levelSaveInfos.Add(new GameSaveData.LevelSaveInfo { level = i + 1, Finish = true });
         }
 
-        PlayerPrefs.Save();
+        Save();
     }
 
     [ContextMenu("Save")]

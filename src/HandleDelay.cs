@@ -24,8 +24,8 @@ public class HandleDelay : MonoBehaviour {
     IEnumerator Start() {
         transform.localScale= Vector3.one;
 
-        // Only the fixed Delay is used; DalayRamdom is not read.
-        yield return new WaitForSeconds(Delay);
+        // With DelayWithRandom, a random time between DalayRamdom.x and DalayRamdom.y, else Delay.
+        yield return new WaitForSeconds(DelayWithRandom ? Random.Range(DalayRamdom.x, DalayRamdom.y) : Delay);
 
         switch (handleType) {
             case HandleType.Destroy:

@@ -30,8 +30,7 @@ namespace People
             var sourceColor = target.backgroundColor;
             while (t < During)
             {
-                // Scaled time is used here whatever realTime holds.
-                t += Time.deltaTime;
+                t += realTime ? Time.unscaledDeltaTime : Time.deltaTime;
                 yield return null;
                 if (controlColor)
                 {

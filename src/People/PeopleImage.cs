@@ -31,8 +31,7 @@ namespace People
             var sourceColor = target.color;
             while (t < During)
             {
-                // Scaled time is used here whatever realTime holds.
-                t += Time.deltaTime;
+                t += realTime ? Time.unscaledDeltaTime : Time.deltaTime;
                 yield return null;
                 // With controlColor off, nothing changes until the end.
                 Action<Image> dealImage = image =>
