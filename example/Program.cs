@@ -18,12 +18,14 @@ public static class Program {
         Frames(2);
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit") {
-            try { Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+            try { Command(line); }
             catch (Exception e) { Console.WriteLine("Error: " + e); }
         }
     }
 
-    static void Run(string[] c) {
+    /// <summary> Runs one typed command. </summary>
+    public static void Command(string line) {
+        var c = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (c.FirstOrDefault()) {
             case null: return;
             case "show":
@@ -53,12 +55,12 @@ public static class Program {
         Console.WriteLine("commands: show, click NAME [N], key KEY, drag X1 Y1 X2 Y2, wait SECONDS, load SCENE, quit");
     }
 
-    public static void Frames(int count) {
+    static void Frames(int count) {
         for (var i = 0; i < count && !Engine.quit; i++) Engine.Frame(FrameTime);
     }
 
     /// <summary> Clicks the Button, or turns on the Toggle, of the n-th active object with that name. </summary>
-    public static void Click(string name, int n = 1) {
+    static void Click(string name, int n = 1) {
         var o = Engine.Objects.Where(q => q.activeInHierarchy && q.name == name).Skip(n - 1).FirstOrDefault();
         if (o == null) {
             Console.WriteLine("no active object named " + name);
@@ -70,7 +72,7 @@ public static class Program {
     }
 
     /// <summary> Holds the mouse at one screen point, moves it to the other over ten frames, then lets go. </summary>
-    public static void Drag(float x1, float y1, float x2, float y2) {
+    static void Drag(float x1, float y1, float x2, float y2) {
         Input.held.Add(KeyCode.Mouse0);
         for (var i = 0; i <= 10; i++) {
             Input.mousePosition = new Vector3(x1 + (x2 - x1) * i / 10, y1 + (y2 - y1) * i / 10);

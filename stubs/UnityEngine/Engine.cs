@@ -49,7 +49,8 @@ namespace UnityEngine {
 
         /// <summary> Empties the world, for a new game in the same process. </summary>
         public static void Reset() {
-            foreach (var o in Roots) DestroyNow(o);
+            // OnDestroy may make a new object (a singleton read there), so until none is left.
+            while (objects.Count > 0) foreach (var o in Roots) DestroyNow(o);
             doomed.Clear();
             coroutines.Clear();
             contacts.Clear();
