@@ -178,6 +178,9 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
         skinList[cache[Random.Range(0, cache.Count)]] = true;
     }
 
+    /// <summary>
+    /// 解锁随机碗装饰,免费
+    /// </summary>
     public void UnLockSkinRandom_Wan() {
         UnLockSkinRandom_Noodle(false);
     }

@@ -125,18 +125,14 @@ namespace UnityEngine {
         internal static T Clone<T>(T original) where T : Object {
             var source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            building++;
-            try {
+            Build(() => {
                 var copy = CloneTree(source, null, map);
                 foreach (var pair in map.ToArray()) {
                     if (pair.Key is Behaviour b) ((Behaviour)pair.Value).enabled = b.enabled;
                     if (!(pair.Key is GameObject)) Serialization.Copy(pair.Key, pair.Value, map);
                 }
                 copy.transform.position = source.transform.position;
-            }
-            finally { building--; }
-            var clone = (GameObject)map[source];
-            if (building == 0) SyncTree(clone);
+            });
             return (T)map[original];
         }
 

@@ -25,7 +25,6 @@ namespace UnityEngine {
         }
         public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
         public static void DontDestroyOnLoad(Object o) { (o as GameObject ?? ((Component)o).gameObject).transform.root.gameObject.kept = true; }
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object {
@@ -34,7 +33,6 @@ namespace UnityEngine {
         bool active = true;
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name, params Type[] components) {
             this.name = name;

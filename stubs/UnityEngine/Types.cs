@@ -83,7 +83,7 @@ namespace UnityEngine {
         public static float realtimeSinceStartup { get; internal set; }
     }
 
-    public enum KeyCode { None, Escape, Space, LeftArrow, RightArrow, UpArrow, DownArrow, Mouse0 }
+    public enum KeyCode { Escape, LeftArrow, RightArrow, UpArrow, DownArrow, Mouse0 }
 
     public struct Touch {
         public Vector2 position;

@@ -16,13 +16,11 @@ namespace UnityEngine.Events {
 
     [Serializable] public class UnityEvent : UnityEventBase {
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public void Invoke() { foreach (UnityAction call in calls.ToArray()) call(); }
     }
 
     [Serializable] public class UnityEvent<T0> : UnityEventBase {
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in calls.ToArray()) call(arg0); }
     }
 }
@@ -68,7 +66,7 @@ namespace UnityEngine.UI {
 }
 
 namespace UnityEngine.SceneManagement {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene {
         public string name { get; internal set; }
