@@ -59,9 +59,14 @@ public static class Program {
         for (var i = 0; i < count && !Engine.quit; i++) Engine.Frame(FrameTime);
     }
 
+    /// <summary> The n-th active object with that name, or null. </summary>
+    public static GameObject Find(string name, int n = 1) {
+        return Engine.Objects.Where(q => q.activeInHierarchy && q.name == name).Skip(n - 1).FirstOrDefault();
+    }
+
     /// <summary> Clicks the Button, or turns on the Toggle, of the n-th active object with that name. </summary>
     static void Click(string name, int n = 1) {
-        var o = Engine.Objects.Where(q => q.activeInHierarchy && q.name == name).Skip(n - 1).FirstOrDefault();
+        var o = Find(name, n);
         if (o == null) {
             Console.WriteLine("no active object named " + name);
             return;

@@ -17,7 +17,7 @@ public static class Scenes {
         for (var i = 1; i <= LevelCount; i++) SceneManager.builders["Level" + i.ToString("000")] = Level;
     }
 
-    static GameObject Go(string name, GameObject parent = null, bool active = true, float x = 0, float y = 0) {
+    public static GameObject Go(string name, GameObject parent = null, bool active = true, float x = 0, float y = 0) {
         var o = new GameObject(name);
         o.transform.SetParent(parent?.transform);
         o.transform.position = new Vector3(x, y);
@@ -25,7 +25,7 @@ public static class Scenes {
         return o;
     }
 
-    static FieldInfo Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); }
+    public static FieldInfo Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); }
 
     static Text Label(GameObject o, string text) {
         var t = o.AddComponent<Text>();

@@ -296,8 +296,6 @@ public class RewardTests : Harness {
         });
         Assert.All(Enumerable.Range(1, 3), i => Assert.Equal("2", Text("Money", i)));
     }
-
-    static string Text(string name, int n) { return Find(name, n).GetComponent<Text>().text; }
 }
 
 public class AdIconTests : Harness {

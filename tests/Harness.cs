@@ -35,8 +35,8 @@ public abstract class Harness : IDisposable {
 
     protected static void Do(string command) { Program.Command(command); }
     protected static GameManager Game { get { return GameManager.Instance; } }
-    protected static GameObject Find(string name, int n = 1) { return Engine.Objects.Where(o => o.activeInHierarchy && o.name == name).Skip(n - 1).FirstOrDefault(); }
+    protected static GameObject Find(string name, int n = 1) { return Program.Find(name, n); }
     protected static bool Shown(string name) { return Find(name) != null; }
-    protected static string Text(string name) { return Find(name).GetComponent<Text>().text; }
+    protected static string Text(string name, int n = 1) { return Find(name, n).GetComponent<Text>().text; }
     protected static T First<T>() { return Engine.Objects.SelectMany(o => o.GetComponents<T>()).First(); }
 }

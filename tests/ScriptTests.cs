@@ -6,12 +6,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class StepChainTests : Harness {
-    static GameObject Make(string name, bool active = true) {
-        var o = new GameObject(name);
-        o.SetActive(active);
-        return o;
-    }
-
     static T Step<T>(GameObject o, System.Action<T> set) where T : PeopleBase {
         var step = o.AddComponent<T>();
         set(step);
@@ -27,14 +21,14 @@ public class StepChainTests : Harness {
         Open();
         GameObject lamp = null, gone = null;
         Engine.Build(() => {
-            var o = Make("Chain");
-            lamp = Make("Lamp", false);
-            gone = Make("Gone");
+            var o = Scenes.Go("Chain");
+            lamp = Scenes.Go("Lamp", null, false);
+            gone = Scenes.Go("Gone");
             o.AddComponent<People_T_Start>();
             Step<PeopleDelay>(o, s => s.randomRange = new Vector2(1, 1));
             Step<PeopleGameObject>(o, s => { s.enableState = true; s.targets = new List<GameObject> { lamp }; });
-            typeof(PeopleDestroy).GetField("targets", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(o.AddComponent<PeopleDestroy>(), new Object[] { gone });
+            var destroy = o.AddComponent<PeopleDestroy>();
+            Scenes.Field(destroy, "targets").SetValue(destroy, new Object[] { gone });
         });
         Do("wait 0.9");
         Assert.False(lamp.activeSelf);
@@ -49,8 +43,8 @@ public class StepChainTests : Harness {
         GameObject o = null;
         var fired = 0;
         Engine.Build(() => {
-            o = Make("Chain");
-            var mark = Make("Mark");
+            o = Scenes.Go("Chain");
+            var mark = Scenes.Go("Mark");
             mark.transform.position = new Vector3(3, 4, 5);
             o.AddComponent<Animation>();
             o.AddComponent<Animator>();
@@ -89,8 +83,8 @@ public class StepChainTests : Harness {
         GameObject[] lamps = null;
         Text[] texts = null;
         Engine.Build(() => {
-            o = Make("Chain");
-            lamps = Enumerable.Range(0, 4).Select(i => Make("Lamp", false)).ToArray();
+            o = Scenes.Go("Chain");
+            lamps = Enumerable.Range(0, 4).Select(i => Scenes.Go("Lamp", null, false)).ToArray();
             texts = Enumerable.Range(0, 3).Select(i => o.AddComponent<Text>()).ToArray();
             o.AddComponent<People_T_Event>();
             Step<PeopleGameObjectSelect>(o, s => { s.enableState = true; s.selectCount = 2; s.targets = lamps.ToList(); });
@@ -109,10 +103,10 @@ public class StepChainTests : Harness {
         Camera camera = null;
         Image image = null;
         Engine.Build(() => {
-            o = Make("Chain");
-            done = Make("Done", false);
-            camera = Make("Camera").AddComponent<Camera>();
-            image = Make("Image").AddComponent<Image>();
+            o = Scenes.Go("Chain");
+            done = Scenes.Go("Done", null, false);
+            camera = Scenes.Go("Camera").AddComponent<Camera>();
+            image = Scenes.Go("Image").AddComponent<Image>();
             o.AddComponent<People_T_Event>();
             Step<PeopleCamera>(o, s => { s.target = camera; s.realTime = s.controlColor = true; s.processColor = BlackToWhite(); });
             Step<PeopleImage>(o, s => { s.target = image; s.realTime = s.controlColor = true; s.processColor = BlackToWhite(); });
@@ -136,9 +130,9 @@ public class StepChainTests : Harness {
         GameObject[] lamps = null;
         Transform[] places = null;
         Engine.Build(() => {
-            o = Make("Chain");
-            lamps = new[] { Make("Lamp", false), Make("Lamp", false) };
-            places = Enumerable.Range(0, 3).Select(i => Make("Place").transform).ToArray();
+            o = Scenes.Go("Chain");
+            lamps = new[] { Scenes.Go("Lamp", null, false), Scenes.Go("Lamp", null, false) };
+            places = Enumerable.Range(0, 3).Select(i => Scenes.Go("Place").transform).ToArray();
             for (var i = 0; i < 3; i++) places[i].position = new Vector3(i, 0);
             o.AddComponent<People_T_Event>();
             Step<PeopleGameObjectProcess>(o, s => { s.enableState = true; s.ProcessTime = 1; s.targets = lamps.ToList(); });
@@ -161,8 +155,7 @@ public class LevelHelperTests : Harness {
         Text control = null;
         Behaviour[] group = null;
         Engine.Build(() => {
-            shown = new GameObject("Shown");
-            shown.SetActive(false);
+            shown = Scenes.Go("Shown", null, false);
             doomed = new GameObject("Doomed");
             var helpers = new GameObject("Helpers");
             var delay = helpers.AddComponent<HandleDelay>();
@@ -176,11 +169,9 @@ public class LevelHelperTests : Harness {
             helpers.AddComponent<GroupSelect>().targets = group;
             runner = new GameObject("Runner");
             control = runner.AddComponent<Text>();
-            new GameObject("Body").transform.SetParent(runner.transform);
-            runner.transform.GetChild(0).gameObject.AddComponent<Rigidbody2D>();
+            Scenes.Go("Body", runner).AddComponent<Rigidbody2D>();
             var player = runner.AddComponent<RandomPlayer>();
-            player.one = new GameObject("One").transform;
-            player.one.position = new Vector3(1, 0);
+            player.one = Scenes.Go("One", null, true, 1, 0).transform;
             player.PosRandomOffset = new Vector2(1, 1);
             player.TimeEnableRandom = 0.5f;
             player.controlsUntilTimein = new Behaviour[] { control };
