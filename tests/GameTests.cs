@@ -15,7 +15,7 @@ public class ProgressTests : Harness {
         Do("click 1");
         Do("load GameMenu");
         Assert.Same(game, Game);
-        Assert.Single(Engine.Objects.Where(o => o.GetComponent<GameManager>() != null));
+        Assert.Single(Engine.Objects, o => o.GetComponent<GameManager>() != null);
 
         Open();
         Assert.Equal("70", Text("Coins"));

@@ -58,6 +58,7 @@ namespace UnityEngine {
             sceneToLoad = null;
             quit = false;
             Time.timeScale = 1;
+            Time.time = Time.realtimeSinceStartup = 0;
             Input.held.Clear();
             Input.previous.Clear();
             Input.touches.Clear();
