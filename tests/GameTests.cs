@@ -240,15 +240,16 @@ public class VideoCoinTests : Harness {
 }
 
 public class RewardTests : Harness {
-    static void OnlyReward(AdsRewardX.Reward reward) {
+    // The dealer deals only these, each on the menu's card template.
+    static void DealOnly(params AdsRewardX.Reward[] rewards) {
         var dealer = First<AdsRewardX>();
-        reward.Icon = dealer.rewardsList[0].Icon;
-        dealer.rewardsList = new[] { reward };
+        foreach (var reward in rewards) reward.Icon = dealer.rewardsList[0].Icon;
+        dealer.rewardsList = rewards;
     }
 
     [Fact]
     public void A_claimed_card_pays_coins_and_skins_of_both_sets() {
-        Open(tweak: () => OnlyReward(new AdsRewardX.Reward { Money = 300, noodleSkinCount = 1, WanSkinCount = 2 }));
+        Open(tweak: () => DealOnly(new AdsRewardX.Reward { Money = 300, noodleSkinCount = 1, WanSkinCount = 2 }));
         Do("click Flip");
         Assert.True(Shown("Back") && !Shown("Money"));
         Do("click Card(Clone) 2");
@@ -263,7 +264,7 @@ public class RewardTests : Harness {
     public void A_card_pays_without_video_only_when_it_shows_no_video_icon() {
         // Seed 3 gives the first and the last card different rolls.
         Open(seed: 3, tweak: () => {
-            OnlyReward(new AdsRewardX.Reward { Money = 100, Chance = 10 });
+            DealOnly(new AdsRewardX.Reward { Money = 100, Chance = 10 });
             First<AdsRewardX>().NoAdsChance = 0.5f;
         });
         TJSDKBase.Instance.incentReady = false;
@@ -276,7 +277,7 @@ public class RewardTests : Harness {
     [Fact]
     public void A_skipped_video_pays_nothing() {
         Open(tweak: () => {
-            OnlyReward(new AdsRewardX.Reward { Money = 100 });
+            DealOnly(new AdsRewardX.Reward { Money = 100 });
             First<AdsRewardX>().NoAdsChance = -1;
         });
         TJSDKBase.Instance.incentWatched = false;
@@ -286,14 +287,10 @@ public class RewardTests : Harness {
 
     [Fact]
     public void Chance_values_are_rising_bounds_with_the_last_as_total() {
-        Open(tweak: () => {
-            var grid = First<AdsRewardX>().rewardsList[0].Icon;
-            First<AdsRewardX>().rewardsList = new[] {
-                new AdsRewardX.Reward { Icon = grid, Money = 1, Chance = 0 },
-                new AdsRewardX.Reward { Icon = grid, Money = 2, Chance = 10 },
-                new AdsRewardX.Reward { Icon = grid, Money = 3, Chance = 10 },
-            };
-        });
+        Open(tweak: () => DealOnly(
+            new AdsRewardX.Reward { Money = 1, Chance = 0 },
+            new AdsRewardX.Reward { Money = 2, Chance = 10 },
+            new AdsRewardX.Reward { Money = 3, Chance = 10 }));
         Assert.All(Enumerable.Range(1, 3), i => Assert.Equal("2", Text("Money", i)));
     }
 }

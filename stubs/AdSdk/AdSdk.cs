@@ -10,7 +10,7 @@ public class TJSDKBase {
     public bool incentReady = true;
     public bool incentWatched = true;
 
-    static void Say(string what) { Debug.Log("[ad] " + what); }
+    internal static void Say(string what) { Debug.Log("[ad] " + what); }
 
     public void Setup() { Say("set up"); }
     public void QuitGame() { Say("quit the game"); Application.Quit(); }
@@ -49,9 +49,9 @@ namespace BelviNia.EvviTec.TJMiniAd {
 
         public bool isIconReady() { return true; }
         public TJDataItem GetIconData() { return item; }
-        public void ShowIconEvent() { Debug.Log("[ad] icon shown"); }
+        public void ShowIconEvent() { TJSDKBase.Say("icon shown"); }
         public void FreshAdData(ADTYPE type) { }
         public void FreshIcon() { }
-        public void OpenIconUrl(TJDataItem data) { Debug.Log("[ad] icon link opened: " + data?.link); }
+        public void OpenIconUrl(TJDataItem data) { TJSDKBase.Say("icon link opened: " + data?.link); }
     }
 }
