@@ -44,7 +44,8 @@ public class Ads : SingleMonoDontDestroyOnLoad<Ads> {
     public void Show() {
         // Hide first so a failed check leaves nothing stale on screen.
         icon.gameObject.SetActive(false);
-        if (TJMain.Instance.isIconReady() && TJSDKBase.Instance.GetAdLocState() == AdLocation.AdLocState.Open) {
+        if (SingleMono<GameManager>.Instance.programRunMode != GameManager.ProgramRunMode.Game &&
+                TJMain.Instance.isIconReady() && TJSDKBase.Instance.GetAdLocState() == AdLocation.AdLocState.Open) {
             icon.gameObject.SetActive(true);
             iconDataItem = TJMain.Instance.GetIconData();
             icon.sprite = iconDataItem.iconSprite;

@@ -329,9 +329,8 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
         yield return new WaitForSecondsRealtime(0.5f);
         saveData.VoiceOn = saveData.VoiceOn;
 
-        // A comparer that returns random results shuffles the list loosely; the order is not
-        // uniform.
-        bgms.Sort((AudioClip a, AudioClip b) => Random.Range(-1, 2));
+        // Shuffles the clips: each gets one random key.
+        bgms = bgms.OrderBy(q => Random.Range(0f, 10f)).ToList();
 
         SceneManager.sceneLoaded+=(A,B)=> {
             if (coroutineReward == null) return;

@@ -74,6 +74,10 @@ public class StepChainTests : Harness {
         Assert.False(o.GetComponent<Text>().enabled);
         Assert.Equal(new Vector3(3, 4, 0).ToString(), o.transform.position.ToString());
         Assert.Equal(1, fired);
+        // A copy gets the steps' values through the engine's serializer, as a saved scene does.
+        var copy = Object.Instantiate(o);
+        copy.GetComponent<People_T_Event>().Launch();
+        Assert.Equal(new[] { "go" }, copy.GetComponent<Animator>().triggers);
     }
 
     [Fact]

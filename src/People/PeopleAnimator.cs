@@ -11,6 +11,7 @@ namespace People
         /// <summary>
         /// Name of an Animator parameter; subclasses pick the kind.
         /// </summary>
+        [System.Serializable]
         public class AnimatorPara
         {
             public string name;

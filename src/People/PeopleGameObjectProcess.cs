@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace People
@@ -18,7 +19,7 @@ namespace People
         private IEnumerator Process()
         {
             if (randomOrder) 
-                targets.Sort((a, b) => { return Random.Range(-1, 2); });
+                targets = targets.OrderBy(q => Random.Range(0f, 10f)).ToList();
             // E.g. ProcessTime 2 with 4 targets waits 0.5 s after each.
             var wait = ProcessTime / targets.Count;
             foreach(var item in targets)

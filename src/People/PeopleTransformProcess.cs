@@ -48,13 +48,16 @@ namespace People
                 {
                     yield return new WaitForSeconds(wait);
                 }
-                // Movers are stopped after each round's wait; any not finished stay short of their
-                // goal.
+                // Movers are stopped after each round's wait, and the targets set on their goals.
                 foreach (var c in coroutines)
                 {
                     StopCoroutine(c);
                 }
                 coroutines.Clear();
+                for (int j = 0; j < posss.Length; j++)
+                {
+                    targets[j].position = posss[j];
+                }
             }
             Exit();
         }

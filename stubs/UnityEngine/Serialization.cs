@@ -13,9 +13,10 @@ namespace UnityEngine {
     internal static class Serialization {
         internal static bool IsSerializable(Type t) { return (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t); }
 
-        // Public or [SerializeField] instance fields, not [NonSerialized], of the type and its bases.
+        // Public or [SerializeField] instance fields, not [NonSerialized], of the type and its bases;
+        // a plain class keeps none from a base that lacks [Serializable].
         internal static IEnumerable<FieldInfo> Fields(Type type) {
-            for (var t = type; t != null; t = t.BaseType)
+            for (var t = type; t != null && (t == type || IsSerializable(t) || typeof(Object).IsAssignableFrom(t)); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly
                         && !typeof(Delegate).IsAssignableFrom(f.FieldType))
