@@ -70,7 +70,6 @@ public class AdsRewardGrid : MonoBehaviour {
     /// granted.
     /// </summary>
     IEnumerator ProcessReward() {
-        bool h = true;
         bool giveReward = true;
 
         if (adsNeed) {
@@ -92,7 +91,7 @@ public class AdsRewardGrid : MonoBehaviour {
                     yield return null;
                 }
 
-                if (finish == h) {
+                if (finish == true) {
                     giveReward = true;
                 }
             }

@@ -27,7 +27,7 @@ public class RandomPlayer : MonoBehaviour
             q.simulated = false;
         }
         // Offset is scaled by the x distance to "one"; e.g. distance 2 doubles the range.
-        this.transform.position += new Vector3(Random.Range(-PosRandomOffset.x, PosRandomOffset.x), Random.Range(-PosRandomOffset.y, PosRandomOffset.y),0) * (one.position.x - transform.position.x) / 1;
+        this.transform.position += new Vector3(Random.Range(-PosRandomOffset.x, PosRandomOffset.x), Random.Range(-PosRandomOffset.y, PosRandomOffset.y),0) * (one.position.x - transform.position.x);
         // Physics and controls stay off until the delay ends.
         yield return new WaitForSeconds(Random.Range(0,TimeEnableRandom));
         foreach (var q in controlsUntilTimein)
@@ -44,7 +44,7 @@ public class RandomPlayer : MonoBehaviour
     private void OnDrawGizmosSelected()
     {
         // Draws the full width of the range, twice the offset times the distance.
-        var r = (one.position.x - transform.position.x) / 1 * 2;
+        var r = (one.position.x - transform.position.x) * 2;
         Gizmos.DrawWireCube(transform.position, new Vector2(PosRandomOffset.x * r,PosRandomOffset.y*r));
     }
 }
