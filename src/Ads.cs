@@ -23,7 +23,7 @@ public class Ads : SingleMonoDontDestroyOnLoad<Ads> {
             icon.gameObject.SetActive(false);
         }
 
-        UnityEngine.SceneManagement.SceneManager.sceneLoaded += SceneManager_sceneLoaded;
+        SceneManager.sceneLoaded += SceneManager_sceneLoaded;
 
         Show();
     }
@@ -32,8 +32,8 @@ public class Ads : SingleMonoDontDestroyOnLoad<Ads> {
     /// Only the scene named "GameMenu" shows the icon; every other scene hides it and refreshes the
     /// icon data.
     /// </summary>
-    private void SceneManager_sceneLoaded(Scene sceneName, LoadSceneMode arg1) {
-        if (sceneName.name == "GameMenu") {
+    private void SceneManager_sceneLoaded(Scene scene, LoadSceneMode mode) {
+        if (scene.name == "GameMenu") {
             Show();
         }
         else {

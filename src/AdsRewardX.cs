@@ -35,7 +35,7 @@ public class AdsRewardX : MonoBehaviour {
         // Example: 10, 30, 100 gives 10%, 20% and 70%.
         var chanceMax = rewardsList[rewardsList.Length-1].Chance;
 
-        foreach (var Grid in adsRewardGrids)
+        foreach (var slot in adsRewardGrids)
         {
                 int selectChance = Random.Range(0, chanceMax);
 
@@ -44,14 +44,14 @@ public class AdsRewardX : MonoBehaviour {
                 // The entry is shared; each card keeps this roll from SetData.
                 reward.adsNeed = Random.Range(0f,1f) > NoAdsChance;
 
-                var gird = Instantiate(reward.Icon);
+                var grid = Instantiate(reward.Icon);
 
-                gird.transform.SetParent(Grid);
-                gird.gameObject.SetActive(true);
-                gird.SetData(reward);
+                grid.transform.SetParent(slot);
+                grid.gameObject.SetActive(true);
+                grid.SetData(reward);
 
-                gird.transform.localScale = Vector3.one;
-                gird.transform.localPosition = Vector3.zero;
+                grid.transform.localScale = Vector3.one;
+                grid.transform.localPosition = Vector3.zero;
         }
     }
 

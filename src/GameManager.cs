@@ -332,7 +332,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager> {
         // Shuffles the clips: each gets one random key.
         bgms = bgms.OrderBy(q => Random.Range(0f, 10f)).ToList();
 
-        SceneManager.sceneLoaded+=(A,B)=> {
+        SceneManager.sceneLoaded+=(scene, mode)=> {
             if (coroutineReward == null) return;
             StopCoroutine(coroutineReward);
             coroutineReward = null;

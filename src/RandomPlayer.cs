@@ -21,8 +21,8 @@ public class RandomPlayer : MonoBehaviour
     }
     IEnumerator Start()
     {
-        var rigidbady = GetComponentsInChildren<Rigidbody2D>();
-        foreach(var q in rigidbady)
+        var rigidbodies = GetComponentsInChildren<Rigidbody2D>();
+        foreach(var q in rigidbodies)
         {
             q.simulated = false;
         }
@@ -34,7 +34,7 @@ public class RandomPlayer : MonoBehaviour
         {
             q.enabled = true;
         }
-        foreach (var q in rigidbady)
+        foreach (var q in rigidbodies)
         {
             q.simulated = true;
         }

@@ -32,11 +32,11 @@ namespace People
                 var coroutines = new List<Coroutine>();
                 // Positions are read fresh each round, so they start from where the last round
                 // left them.
-                var posss = targets.Select(q => q.position).ToArray();
-                posss = posss.OrderBy(q => Random.Range(0f, 10f)).ToArray();
-                for (int j = 0; j < posss.Length; j++)
+                var positions = targets.Select(q => q.position).ToArray();
+                positions = positions.OrderBy(q => Random.Range(0f, 10f)).ToArray();
+                for (int j = 0; j < positions.Length; j++)
                 {
-                    var c = StartCoroutine(moveTarget(targets[j], posss[j], wait));
+                    var c = StartCoroutine(moveTarget(targets[j], positions[j], wait));
                     
                     coroutines.Add(c);
                 }
@@ -54,9 +54,9 @@ namespace People
                     StopCoroutine(c);
                 }
                 coroutines.Clear();
-                for (int j = 0; j < posss.Length; j++)
+                for (int j = 0; j < positions.Length; j++)
                 {
-                    targets[j].position = posss[j];
+                    targets[j].position = positions[j];
                 }
             }
             Exit();
