@@ -11,7 +11,7 @@ public class Noodle : MonoBehaviour {
     public LineRenderer lineRenderer;
     public Transform[] points;
 
-    private Rigidbody2D Rigidbody2;
+    private Rigidbody2D rigidbody2;
 
     public void Start() {
         lineRenderer = GetComponent <LineRenderer>();

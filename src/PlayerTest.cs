@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class PlayerTest : MonoBehaviour
 {
-    Rigidbody2D physics2;
+    Rigidbody2D rigidbody2;
     public float speedH;
     public float speedV = 1;
     void Start()
     {
-        physics2 = GetComponent<Rigidbody2D>();
+        rigidbody2 = GetComponent<Rigidbody2D>();
     }
     void Update()
     {
@@ -19,6 +19,6 @@ public class PlayerTest : MonoBehaviour
         var tar = Vector2.right * h * speedH
             + Vector2.up * v * speedV;
         tar *= Time.deltaTime;
-        physics2.MovePosition((Vector2)transform.position + tar);
+        rigidbody2.MovePosition((Vector2)transform.position + tar);
     }
 }
